@@ -1,0 +1,14 @@
+namespace SRTransitionsLib
+{
+    /// <summary>
+    /// Called with the camera action that has just finished.
+    /// </summary>
+    public delegate void SeuqcenActionEvent(ICameraAction endCareamAction);
+
+    public interface ISequenceAction : ICameraAction
+    {
+        void KillAll();
+
+        void DoInSert(ICameraAction cameraAction);
+    }
+}

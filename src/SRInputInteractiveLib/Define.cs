@@ -128,3 +128,43 @@ namespace SRInputInteractiveLib
 
     public delegate void OnDoubleClickHandle(SRVLCustomEventData data);
 }
+
+namespace SRInputInteractiveLib
+{
+    /// <summary>
+    /// Normal drags while the pointer drags; ClickMove follows the pointer from one click to the next.
+    /// </summary>
+    public enum DragMoveType
+    {
+        Normal,
+        ClickMove
+    }
+
+    /// <summary>
+    /// The edit last made to a view model's raycast methods; each edit ends on its End value.
+    /// </summary>
+    public enum DicAddRemoveType
+    {
+        AddRaycastMethod,
+        AddRaycastMethodEnd,
+        RemoveRaycastMethod,
+        RemoveRaycastMethodEnd,
+        RemoveModelMethod,
+        RemoveModelMethodEnd,
+        RemoveAll
+    }
+
+    /// <summary>
+    /// The shape of the guide line: straight, or the curve that velocity and gravity give.
+    /// </summary>
+    public enum SRRaySegmentGeneratorMode
+    {
+        StraightLine,
+        CurveLine
+    }
+
+    public enum SRRaycastMethodMode
+    {
+        Physics
+    }
+}

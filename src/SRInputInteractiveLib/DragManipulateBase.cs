@@ -525,12 +525,7 @@ namespace SRInputInteractiveLib
                 Agent.m_BeginDrag = false;
                 return;
             }
-            // Only the first raycast target is cached; later drags keep the same collider until
-            // something else clears it.
-            if (null == Agent.m_objcurrentDragCollider)
-            {
-                Agent.m_objcurrentDragCollider = eventData.pointerCurrentRaycast.gameObject;
-            }
+            Agent.m_objcurrentDragCollider = eventData.pointerCurrentRaycast.gameObject;
             if (Agent.GetIgnoreObjectCount() != 0)
             {
                 if (Agent.GetIgnoreObject(Agent.m_objcurrentDragCollider))
@@ -725,10 +720,7 @@ namespace SRInputInteractiveLib
                 Agent.m_BeginDrag = false;
                 return;
             }
-            if (null == Agent.m_objcurrentDragCollider)
-            {
-                Agent.m_objcurrentDragCollider = eventData.pointerCurrentRaycast.gameObject;
-            }
+            Agent.m_objcurrentDragCollider = eventData.pointerCurrentRaycast.gameObject;
             if (Agent.GetIgnoreObjectCount() != 0)
             {
                 if (Agent.GetIgnoreObject(Agent.m_objcurrentDragCollider))
@@ -778,6 +770,7 @@ namespace SRInputInteractiveLib
         {
             if (!Agent.m_bSelectMove)
             {
+                Agent.m_BeginDrag = false;
             }
         }
 

@@ -4,7 +4,6 @@ using SRInputEventSystemLib;
 using SRInputPerformanceLib;
 using SRInputDeviceLib;
 using SRDevice.VLEventSystems;
-using SRInputDeviceLib.vlInputModule;
 
 namespace SRInputInteractiveLib
 {

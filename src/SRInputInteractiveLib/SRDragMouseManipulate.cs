@@ -58,10 +58,7 @@ namespace SRInputInteractiveLib
                 Agent.m_BeginDrag = false;
                 return;
             }
-            if (null == Agent.m_objcurrentDragCollider)
-            {
-                Agent.m_objcurrentDragCollider = eventData.pointerCurrentRaycast.gameObject;
-            }
+            Agent.m_objcurrentDragCollider = eventData.pointerCurrentRaycast.gameObject;
             if (Agent.GetIgnoreObjectCount() != 0)
             {
                 if (Agent.GetIgnoreObject(Agent.m_objcurrentDragCollider))
@@ -81,38 +78,6 @@ namespace SRInputInteractiveLib
 
         public void OnPointerClick(SRVLCustomEventData eventData)
         {
-        }
-
-        /// <summary>
-        /// The base call captures grab offsets; the rest toggles click-to-follow, the same logic as
-        /// OnClick. A setup that sends both down and click events toggles twice.
-        /// </summary>
-        public override void OnDown(SRVLCustomEventData eventData)
-        {
-            base.OnDown(eventData);
-            if (Agent.EnableEventCtrl == false)
-            {
-                return;
-            }
-            if (eventData.customButton != "mastercontrol0")
-            {
-                return;
-            }
-            if (Agent.m_nMoveType == DragMoveType.Normal)
-            {
-                return;
-            }
-            if (Agent.m_bSelectMove)
-            {
-                Agent.m_bSelectMove = false;
-                Agent.StopUpdate();
-                return;
-            }
-            else
-            {
-                Agent.m_bSelectMove = true;
-                Agent.StartUpdate(-1);
-            }
         }
 
         public void OnPointerDown(SRVLCustomEventData eventData)

@@ -55,10 +55,7 @@ namespace SRInputInteractiveLib
                 Agent.m_BeginDrag = false;
                 return;
             }
-            if (null == Agent.m_objcurrentDragCollider)
-            {
-                Agent.m_objcurrentDragCollider = eventData.pointerCurrentRaycast.gameObject;
-            }
+            Agent.m_objcurrentDragCollider = eventData.pointerCurrentRaycast.gameObject;
             if (Agent.GetIgnoreObjectCount() != 0)
             {
                 if (Agent.GetIgnoreObject(Agent.m_objcurrentDragCollider))

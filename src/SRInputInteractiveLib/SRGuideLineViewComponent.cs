@@ -1,9 +1,12 @@
 using System;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using SRInputPerformanceLib;
 using SRDevice.VLEventSystems;
 using SRInputDeviceLib;
 using SRInputEventSystemLib;
+using SRInteractiveBaseLib;
+using Autofac;
 
 namespace SRInputInteractiveLib
 {

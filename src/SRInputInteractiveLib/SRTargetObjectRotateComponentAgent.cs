@@ -4,7 +4,6 @@ using SRInputPerformanceLib;
 using SRInputDeviceLib;
 
 using Autofac;
-using Tomato;
 using SRDevice.VLEventSystems;
 
 namespace SRInputInteractiveLib
@@ -380,6 +379,47 @@ namespace SRInputInteractiveLib
         }
 
         public void OnCombineDragEnd(SRVLCustomEventData eventData)
+        {
+        }
+    }
+
+    //  *** ISRTargetObjectRotateManipulate for the mouse: drag and wheel ***
+    [RegisterAttribute(typeof(ISRTargetObjectRotateManipulate), "Mouse")]
+    public class SRTargetObjectRotateMouseComponent : ISRTargetObjectRotateManipulate, ISRVLScrollHandler
+    {
+        /// <summary>
+        /// Turns the object as the gesture manipulator does; it is not handed two-finger or
+        /// combined events, since this class does not take their handlers.
+        /// </summary>
+        private readonly SRTargetObjectRotateGestureComponent rotate = new SRTargetObjectRotateGestureComponent();
+
+        public SRInteractiveData m_cCallBackInfo
+        {
+            get { return rotate.m_cCallBackInfo; }
+            set { rotate.m_cCallBackInfo = value; }
+        }
+
+        public void SetAgent(ISRPerformance agent)
+        {
+            rotate.SetAgent(agent);
+        }
+
+        public void OnBeginRotate(SRVLCustomEventData eventData)
+        {
+            rotate.OnBeginRotate(eventData);
+        }
+
+        public void OnEndRotate(SRVLCustomEventData eventData)
+        {
+            rotate.OnEndRotate(eventData);
+        }
+
+        public void OnRotate(SRVLCustomEventData eventData, float h, float v, float z)
+        {
+            rotate.OnRotate(eventData, h, v, z);
+        }
+
+        public void OnScroll(SRVLCustomEventData eventData)
         {
         }
     }

@@ -3,7 +3,6 @@ using SRInputDeviceLib;
 using SRInputPerformanceLib;
 using System;
 using System.Collections.Generic;
-using Tomato;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using SRDevice.VLEventSystems;
@@ -15,7 +14,7 @@ namespace SRInputInteractiveLib
     /// </summary>
     [RegisterAttribute(Singleton = false)]
     internal class SRVisionRangeComponent : SRInteractiveComponent
-        , ISRVisionRangeEnterHandler, ISRVisionRangeExitHandler
+        , ISRVisionRangeComponent, ISRVisionRangeEnterHandler, ISRVisionRangeExitHandler
     {
         /// <summary>
         /// Frame of the last handled event; with once-more callbacks off, a second enter or exit in

@@ -1,0 +1,9 @@
+namespace SRInputPerformanceLib
+{
+    /// <summary>
+    /// The state that one performance hands to another.
+    /// </summary>
+    public class SRPerformanceMigrateDataBase
+    {
+    }
+}

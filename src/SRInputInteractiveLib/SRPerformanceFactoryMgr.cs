@@ -83,7 +83,7 @@ namespace SRInputInteractiveLib
 
         public T GetPerformance<T>(GameObject target) where T : ISRPerformance
         {
-            return performances.Values.OfType<T>().FirstOrDefault(p => (p as SRInteractiveComponent).gameobject == target);
+            return GetPerformance<T>(FindId<T>(target));
         }
 
         public T GetPerformance<T>(int id) where T : ISRPerformance
@@ -93,8 +93,7 @@ namespace SRInputInteractiveLib
 
         public bool DelPerformance<T>(GameObject target) where T : ISRPerformance
         {
-            var found = performances.FirstOrDefault(p => p.Value is T && (p.Value as SRInteractiveComponent).gameobject == target);
-            return found.Value != null && DelPerformance<T>(found.Key);
+            return DelPerformance<T>(FindId<T>(target));
         }
 
         public bool DelPerformance<T>(int id) where T : ISRPerformance
@@ -106,6 +105,14 @@ namespace SRInputInteractiveLib
             (performances[id] as SRInteractiveComponent).Destroy();
             performances.Remove(id);
             return true;
+        }
+
+        /// <summary>
+        /// The id of the first performance of type T on target, or 0, which no performance has.
+        /// </summary>
+        private int FindId<T>(GameObject target) where T : ISRPerformance
+        {
+            return performances.FirstOrDefault(p => p.Value is T && (p.Value as SRInteractiveComponent).gameobject == target).Key;
         }
     }
 }

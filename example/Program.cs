@@ -132,9 +132,19 @@ namespace Example
             Print("Rotate, mouse drag (delta (45, 0))", $"forward {box.transform.forward}");
 
             box.transform.rotation = Quaternion.identity;
+            rotate.RotateSpaceModeX = RotateSpaceMode.World;
+            gesture.delta = new Vector2(0, 30);
+            handler.OnDrag(gesture);
+            Print("Rotate, then a mouse drag the other way (delta (0, 30))", $"forward {box.transform.forward}");
+
+            box.transform.rotation = Quaternion.identity;
             Input.mousePosition = Host.Camera.WorldToScreenPoint(box.transform.position);
             handler.OnScroll(new SRVLCustomEventData { customButton = "mastercontrol0", scrollDelta = new Vector2(0, 9) });
             Print("Rotate, wheel step 9 over the object", $"right {box.transform.right}");
+
+            gesture.delta = new Vector2(45, 0);
+            handler.OnDrag(gesture);
+            Print("Rotate, then a mouse drag (delta (45, 0))", $"forward {box.transform.forward}");
 
             factory.DelPerformance<ISRTargetObjectRotate>(id);
             Host.Clear();
@@ -173,6 +183,10 @@ namespace Example
             guide.AddRaycastMethod("StraightLine", "Physics");
             SRUpdateLoop.Tick();
             Print("Guide line, straight", $"{guide.GetFirstHitPoint()} on {guide.GetFirstResult().gameObject?.name}");
+
+            guide.SetView("GuideLineView");
+            SRUpdateLoop.Tick();
+            Print("Guide line, straight after SetView", $"{guide.GetFirstHitPoint()} on {guide.GetFirstResult().gameObject?.name}");
 
             guide.RemoveRaycastMethod("StraightLine", "Physics");
             SRUpdateLoop.Tick();

@@ -31,6 +31,10 @@ namespace Tests
             Assert.Same(box, guide.GetFirstResult().gameObject);
             Assert.Equal(4.5f, guide.GetFirstResult().distance, 3);
 
+            guide.SetView("GuideLineView");
+            SRUpdateLoop.Tick();
+            Assert.Equal(new Vector3(0, 1, -0.5f), guide.GetFirstHitPoint());
+
             guide.SetRaycastEnable(false);
             SRUpdateLoop.Tick();
             Assert.Null(guide.GetFirstHitPoint());

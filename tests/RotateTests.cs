@@ -83,6 +83,11 @@ namespace Tests
             AssertNear(new Vector3(-0.707f, 0, 0.707f), box.transform.forward);
 
             box.transform.rotation = Quaternion.identity;
+            rotate.RotateSpaceModeX = RotateSpaceMode.World;
+            rotate.OnDrag(Delta(0, 30));
+            AssertNear(new Vector3(0, -0.5f, 0.866f), box.transform.forward);
+
+            box.transform.rotation = Quaternion.identity;
             var wheel = new SRVLCustomEventData { customButton = "mastercontrol0", scrollDelta = new Vector2(0, 9) };
             Input.mousePosition = Host.Camera.WorldToScreenPoint(new Vector3(3, 0, 0));
             rotate.OnScroll(wheel);
@@ -96,6 +101,9 @@ namespace Tests
             Input.mousePosition = Host.Camera.WorldToScreenPoint(child.transform.position);
             rotate.OnScroll(wheel);
             AssertNear(Vector3.left, box.transform.right);
+
+            rotate.OnDrag(Delta(45, 0));
+            AssertNear(new Vector3(-0.707f, 0, 0.707f), box.transform.forward);
         }
     }
 }

@@ -31,6 +31,11 @@ namespace SRInputInteractiveLib
         public void SetViewModel(SRGuideLineViewModel model)
         {
             viewModel = model;
+            raycastMethod.Clear();
+            foreach (var pair in model.RaycastMethod)
+            {
+                raycastMethod[pair.Key] = new List<SRRaycastMethodMode>(pair.Value);
+            }
             DataBinding.Bind(model, OnViewModelChanged);
             model.UpdateCallback = Cast;
         }
@@ -42,7 +47,8 @@ namespace SRInputInteractiveLib
         }
 
         /// <summary>
-        /// Follows the edits of the view model's raycast methods through their End signals.
+        /// Follows the edits of the view model's raycast methods, after those it took on binding,
+        /// through their End signals.
         /// </summary>
         private void OnViewModelChanged(object sender, PropertyChangedEventArgs e)
         {

@@ -213,7 +213,7 @@ namespace SRInputInteractiveLib
         /// <summary>
         /// True until the first rotate after a begin; that first move picks the locked axis.
         /// </summary>
-        private bool isBeginDrag = true;
+        internal bool isBeginDrag = true;
 
         public void SetAgent(ISRPerformance agent)
         {
@@ -416,6 +416,8 @@ namespace SRInputInteractiveLib
 
         public void OnRotate(SRVLCustomEventData eventData, float h, float v, float z)
         {
+            // The mouse sends no begin, so each step picks its turn from its own direction.
+            rotate.isBeginDrag = true;
             rotate.OnRotate(eventData, h, v, z);
         }
 

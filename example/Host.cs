@@ -28,14 +28,13 @@ namespace Example
         {
             if (Camera == null)
             {
-                var cameraObject = new GameObject("Camera");
-                cameraObject.transform.position = new Vector3(0, 10, -10);
-                cameraObject.transform.rotation = Quaternion.AngleAxis(45, Vector3.right);
-                Camera = cameraObject.AddComponent<Camera>();
+                Camera = new GameObject("Camera").AddComponent<Camera>();
                 var ground = new GameObject("Ground") { layer = GroundLayer };
                 ground.transform.position = new Vector3(0, -0.5f, 0);
                 ground.AddComponent<BoxCollider>().size = new Vector3(20, 1, 20);
             }
+            Camera.transform.position = new Vector3(0, 10, -10);
+            Camera.transform.rotation = Quaternion.AngleAxis(45, Vector3.right);
             SRVLInputManager.deviceMainInput = new SRCameraMainInput(Camera);
             var factory = new SRPerformanceFactoryMgr();
             factory.AddManipulateDict("PC", new List<string> { "Mouse", "Touch", "Gesture" });

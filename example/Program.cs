@@ -164,8 +164,8 @@ namespace Example
 
             handler.OnVisionRangeEnter(new SRVLCustomEventData { eventFrameCount = 1, pointerCurrentRaycast = { distance = 4 } });
             handler.OnVisionRangeEnter(new SRVLCustomEventData { eventFrameCount = 2, pointerCurrentRaycast = { distance = 12 } });
-            ((ISRVisionRangeExitHandler)vision).OnVisionRangeExit(new SRVLCustomEventData { eventFrameCount = 3, pointerCurrentRaycast = { distance = 5 } });
-            Print("Vision range, enter at 4, enter at 12, exit at 5 (range 10)", string.Join(", ", calls));
+            ((ISRVisionRangeExitHandler)vision).OnVisionRangeExit(new SRVLCustomEventData { eventFrameCount = 3, pointerCurrentRaycast = { distance = 12 } });
+            Print("Vision range, enter at 4, enter at 12, exit at 12 (range 10)", string.Join(", ", calls));
 
             Print("Vision range, its renderer in the manager", SRRaycastFacade.RendererManager.Renderers.Contains(renderer));
             factory.DelPerformance<ISRVisionRangeComponent>(id);

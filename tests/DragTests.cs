@@ -34,6 +34,13 @@ namespace Tests
 
             AssertAt(4.5f, 0.5f, -1);
             Assert.Equal(new[] { "DragStart (0.00, 0.00, 0.00)", "DragMove (3.00, 0.50, 2.00)", "DragMove (4.50, 0.50, -1.00)", "DragEnd (0.00, 0.00, 0.00)" }, calls);
+
+            // Turned away from the origin, with the pointer off the ground.
+            Host.Camera.transform.rotation = Quaternion.AngleAxis(180, Vector3.up) * Quaternion.AngleAxis(45, Vector3.right);
+            box.transform.position = new Vector3(0, 0.5f, -19);
+            drag.SetDragInfo(new Vector2(0, -19), new Vector2(10, 10), new Vector2(1, 1));
+            Host.MouseDrag(drag, box, box.transform.position, new Vector3(1, 0.5f, -20));
+            AssertAt(1, 0.5f, -20);
         }
 
         [Fact]

@@ -38,6 +38,11 @@ namespace Tests
             Exit(5, 4);
             Exit(6, 4);
             Assert.Equal(new[] { "a RangeEnter True 4", "b RangeEnter Statue", "a RangeExit False 0", "b RangeExit Statue" }, calls);
+
+            calls.Clear();
+            Enter(7, 4);
+            Exit(8, 12);
+            Assert.Equal(new[] { "a RangeEnter True 4", "b RangeEnter Statue", "a RangeExit False 0", "b RangeExit Statue" }, calls);
         }
 
         [Fact]

@@ -191,15 +191,14 @@ namespace SRInputInteractiveLib
             {
                 Target = m_mainCamera.transform.position + ray.direction.normalized * Agent.RayMaxDistance;
             }
-            // Recomputed to the object's distance, so the 85° test below reads hit.point, which
-            // may still hold the stick test's hit when the ray missed.
+            // Recomputed to the object's distance.
             _CurrentRayLength = Vector3.Distance(m_mainCamera.transform.position, Agent.gameobject.transform.position);
 
             // At 85° or more from camera forward the pointer ray runs nearly along the plane and
             // the intersection is unreliable, so the target is placed RayMaxDistance along the
-            // ray.
-            _IsRayInsertPlane = Mathf.Abs(Vector3.Angle(m_mainCamera.transform.forward, hit.point - m_mainCamera.transform.position)) >= 85;
-            if (_IsRayInsertPlane)
+            // ray; with no limit it keeps the plane point, already safe from GetWorldPointInPlane.
+            _IsRayInsertPlane = Mathf.Abs(Vector3.Angle(m_mainCamera.transform.forward, Target - m_mainCamera.transform.position)) >= 85;
+            if (_IsRayInsertPlane && Agent.RayMaxDistance > 0)
             {
                 Target = m_mainCamera.transform.position + ray.direction.normalized * Agent.RayMaxDistance;
             }

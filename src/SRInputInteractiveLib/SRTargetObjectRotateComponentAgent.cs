@@ -167,9 +167,7 @@ namespace SRInputInteractiveLib
         {
             foreach (var baseManipulate in manipulates.Values)
             {
-                // Single-pointer drag is delivered only to manipulators that implement the scroll
-                // handler.
-                if (baseManipulate is ISRVLScrollHandler)
+                if (baseManipulate is ISRVLDragHandler)
                 {
                     baseManipulate.OnRotate(eventData, eventData.delta.x, eventData.delta.y, 0);
                 }
@@ -385,7 +383,7 @@ namespace SRInputInteractiveLib
 
     //  *** ISRTargetObjectRotateManipulate for the mouse: drag and wheel ***
     [RegisterAttribute(typeof(ISRTargetObjectRotateManipulate), "Mouse")]
-    public class SRTargetObjectRotateMouseComponent : ISRTargetObjectRotateManipulate, ISRVLScrollHandler
+    public class SRTargetObjectRotateMouseComponent : ISRTargetObjectRotateManipulate, ISRVLDragHandler, ISRVLScrollHandler
     {
         /// <summary>
         /// Turns the object as the gesture manipulator does; it is not handed two-finger or
@@ -419,6 +417,10 @@ namespace SRInputInteractiveLib
             // The mouse sends no begin, so each step picks its turn from its own direction.
             rotate.isBeginDrag = true;
             rotate.OnRotate(eventData, h, v, z);
+        }
+
+        public void OnDrag(SRVLCustomEventData eventData)
+        {
         }
 
         public void OnScroll(SRVLCustomEventData eventData)

@@ -41,6 +41,7 @@ namespace SRInputInteractiveLib
                 m_cCallBackInfo.m_strPath = objPath;
                 m_cCallBackInfo.m_strParam = strParam;
                 m_cCallBackInfo.m_distance = eventData.pointerCurrentRaycast.distance;
+                bEntered = true;
                 foreach (var item in _dicInteractiveInfo)
                 {
                     item.Value?.Invoke(m_cCallBackInfo);
@@ -56,9 +57,10 @@ namespace SRInputInteractiveLib
                 return;
             this.eventFrameCount = eventData.eventFrameCount;
             // Exit is also filtered by the current hit distance, so an exit reported beyond the
-            // range sends no callback.
-            if (distance > eventData.pointerCurrentRaycast.distance)
+            // range sends no callback, unless it closes an enter that was sent.
+            if (bEntered || distance > eventData.pointerCurrentRaycast.distance)
             {
+                bEntered = false;
                 m_cCallBackInfo.Reset();
                 m_cCallBackInfo.m_strInteractiveType = InteractiveType.RangeExit;
                 m_cCallBackInfo.m_bEnter = false;
@@ -78,6 +80,7 @@ namespace SRInputInteractiveLib
 
 
         private bool bEnable = true;
+        private bool bEntered = false;
         /// <summary>
         /// 开启或关闭交互
         /// </summary>
@@ -128,6 +131,7 @@ namespace SRInputInteractiveLib
             {
                 // Returns true for any non-null renderer, whether or not it was registered.
                 SRRaycastFacade.RendererManager.RemoveRendererObj(renderer);
+                rendererList.Remove(renderer);
                 return true;
             }
             return false;

@@ -196,7 +196,7 @@ namespace SRInputInteractiveLib
 
             // At 85° or more from camera forward the pointer ray runs nearly along the plane and
             // the intersection is unreliable, so the target is placed RayMaxDistance along the
-            // ray; with no limit it keeps the plane point, already safe from GetWorldPointInPlane.
+            // ray; with no limit the target stays where it is.
             _IsRayInsertPlane = Mathf.Abs(Vector3.Angle(m_mainCamera.transform.forward, Target - m_mainCamera.transform.position)) >= 85;
             if (_IsRayInsertPlane && Agent.RayMaxDistance > 0)
             {

@@ -278,7 +278,7 @@ namespace SRInputInteractiveLib
             else
             {
                 //栅格化
-                GirdMove(bHit, v2Top, v2Bottom, gPosition, v2PlanePos, screenPosition, cusButton);
+                GridMove(bHit, v2Top, v2Bottom, gPosition, v2PlanePos, screenPosition, cusButton);
             }
         }
 
@@ -288,7 +288,7 @@ namespace SRInputInteractiveLib
         /// goes to 4. An out-of-range axis is clamped instead of snapped. A zero grid size on an
         /// in-range axis produces NaN.
         /// </summary>
-        private void GirdMove(bool bHit, Vector2 v2Top, Vector2 v2Bottom, Vector3 gPosition,
+        private void GridMove(bool bHit, Vector2 v2Top, Vector2 v2Bottom, Vector3 gPosition,
             Vector2 v2PlanePos, Vector3 screenPosition, string cusButton = "")
         {
             if (v2Top.x < Agent.m_v2MinPoint.x || v2Bottom.x > Agent.m_v2MaxPoint.x)
@@ -346,7 +346,7 @@ namespace SRInputInteractiveLib
                 {
                     // The layer mask is taken from the collider the pointer ray hit, so height is
                     // only sampled against that layer.
-                    RacastGetHeight(ref gPosition, Vector3.down, Vector3.up, _RaycastDistance, 1 << hit.collider.gameObject.layer, planeType);
+                    RaycastGetHeight(ref gPosition, Vector3.down, Vector3.up, _RaycastDistance, 1 << hit.collider.gameObject.layer, planeType);
                 }
 
             }
@@ -357,7 +357,7 @@ namespace SRInputInteractiveLib
 
                 if (bHit)
                 {
-                    RacastGetHeight(ref gPosition, Vector3.forward, Vector3.back, _RaycastDistance, 1 << hit.collider.gameObject.layer, planeType);
+                    RaycastGetHeight(ref gPosition, Vector3.forward, Vector3.back, _RaycastDistance, 1 << hit.collider.gameObject.layer, planeType);
                 }
 
 
@@ -370,7 +370,7 @@ namespace SRInputInteractiveLib
 
                 if (bHit)
                 {
-                    RacastGetHeight(ref gPosition, Vector3.right, Vector3.left, _RaycastDistance, 1 << hit.collider.gameObject.layer, planeType);
+                    RaycastGetHeight(ref gPosition, Vector3.right, Vector3.left, _RaycastDistance, 1 << hit.collider.gameObject.layer, planeType);
                 }
 
 
@@ -585,7 +585,7 @@ namespace SRInputInteractiveLib
         /// <summary>
         /// 射线检测，获取碰撞物全的位置
         /// </summary>
-        private void RacastGetHeight(ref Vector3 position, Vector3 dir1, Vector3 dir2, int distance, int layer, PlaneType type)
+        private void RaycastGetHeight(ref Vector3 position, Vector3 dir1, Vector3 dir2, int distance, int layer, PlaneType type)
         {
             if (Agent.m_bStickPlane && Physics.Raycast(position, dir1, out hit, distance, layer))
             {
@@ -792,13 +792,8 @@ namespace SRInputInteractiveLib
                 dir1 = Vector3.right;
                 dir2 = Vector3.left;
             }
-            bool bRet = false;
             if (Physics.Raycast(Agent.gameobject.transform.position - dir1 * 10, dir1, out hit, _RaycastDistance, Agent.RayLayerMask) ||
                 Physics.Raycast(Agent.gameobject.transform.position - dir2 * 10, dir2, out hit, _RaycastDistance, Agent.RayLayerMask))
-            {
-                bRet = true;
-            }
-            if (bRet)
             {
                 Vector3 position = Agent.gameobject.transform.position;
                 // Only raises the object: it is kept at least KeeyDistance above the hit and never

@@ -129,14 +129,14 @@ namespace SRInputInteractiveLib
         /// <param name="method"></param>
         public void AddRaycastMethod(string type, string method)
         {
-            var m_modeType = (SRRaySegmentGeneratorMode)Enum.Parse(typeof(SRRaySegmentGeneratorMode), type);
-            var m_raycastType = (SRRaycastMethodMode)Enum.Parse(typeof(SRRaycastMethodMode), method);
+            var modeType = (SRRaySegmentGeneratorMode)Enum.Parse(typeof(SRRaySegmentGeneratorMode), type);
+            var raycastType = (SRRaycastMethodMode)Enum.Parse(typeof(SRRaycastMethodMode), method);
             // An existing pair returns early, so no change notification is raised for it.
-            if (ViewModel.RaycastMethod.ContainsKey(m_modeType))
+            if (ViewModel.RaycastMethod.ContainsKey(modeType))
             {
-                if (!ViewModel.RaycastMethod[m_modeType].Contains(m_raycastType))
+                if (!ViewModel.RaycastMethod[modeType].Contains(raycastType))
                 {
-                    ViewModel.RaycastMethod[m_modeType].Add(m_raycastType);
+                    ViewModel.RaycastMethod[modeType].Add(raycastType);
                 }
                 else
                 {
@@ -145,13 +145,13 @@ namespace SRInputInteractiveLib
             }
             else
             {
-                var t_raycastlist = new System.Collections.Generic.List<SRRaycastMethodMode>();
-                t_raycastlist.Add(m_raycastType);
-                ViewModel.RaycastMethod[m_modeType] = t_raycastlist;
+                var raycastList = new System.Collections.Generic.List<SRRaycastMethodMode>();
+                raycastList.Add(raycastType);
+                ViewModel.RaycastMethod[modeType] = raycastList;
             }
             // CurrentMode and CurrentMethod are set before DicMethodType, so a listener that
             // reacts to DicMethodType reads the entry that changed.
-            ViewModel.CurrentMode = m_modeType;
+            ViewModel.CurrentMode = modeType;
             ViewModel.CurrentMethod = method;
             // A first change to the operation type and then to its End value makes sure that
             // SetProperty raises a notification even when the previous operation was the same
@@ -169,15 +169,15 @@ namespace SRInputInteractiveLib
         /// <param name="method"></param>
         public void RemoveRaycastMethod(string type, string method)
         {
-            var m_modeType = (SRRaySegmentGeneratorMode)Enum.Parse(typeof(SRRaySegmentGeneratorMode), type);
-            var m_raycastType = (SRRaycastMethodMode)Enum.Parse(typeof(SRRaycastMethodMode), method);
+            var modeType = (SRRaySegmentGeneratorMode)Enum.Parse(typeof(SRRaySegmentGeneratorMode), type);
+            var raycastType = (SRRaycastMethodMode)Enum.Parse(typeof(SRRaycastMethodMode), method);
             // An unknown mode or method does nothing and raises no notification.
-            if (ViewModel.RaycastMethod.ContainsKey(m_modeType))
+            if (ViewModel.RaycastMethod.ContainsKey(modeType))
             {
-                if (ViewModel.RaycastMethod[m_modeType].Contains(m_raycastType))
+                if (ViewModel.RaycastMethod[modeType].Contains(raycastType))
                 {
-                    ViewModel.RaycastMethod[m_modeType].Remove(m_raycastType);
-                    ViewModel.CurrentMode = m_modeType;
+                    ViewModel.RaycastMethod[modeType].Remove(raycastType);
+                    ViewModel.CurrentMode = modeType;
                     ViewModel.CurrentMethod = method;
                     if (ViewModel.DicMethodType != DicAddRemoveType.RemoveRaycastMethod)
                     {
@@ -193,13 +193,13 @@ namespace SRInputInteractiveLib
         /// <param name="type"></param>
         public void RemoveModelMethod(string type)
         {
-            var m_modeType = (SRRaySegmentGeneratorMode)Enum.Parse(typeof(SRRaySegmentGeneratorMode), type);
-            if (ViewModel.RaycastMethod.ContainsKey(m_modeType))
+            var modeType = (SRRaySegmentGeneratorMode)Enum.Parse(typeof(SRRaySegmentGeneratorMode), type);
+            if (ViewModel.RaycastMethod.ContainsKey(modeType))
             {
                 // The mode key is kept with an empty list, so a later add for this mode goes into
                 // the existing list.
-                ViewModel.RaycastMethod[m_modeType].Clear();
-                ViewModel.CurrentMode = m_modeType;
+                ViewModel.RaycastMethod[modeType].Clear();
+                ViewModel.CurrentMode = modeType;
                 if (ViewModel.DicMethodType != DicAddRemoveType.RemoveModelMethod)
                 {
                     ViewModel.DicMethodType = DicAddRemoveType.RemoveModelMethod;
@@ -358,8 +358,7 @@ namespace SRInputInteractiveLib
         }
         public void SetBarrierLineColor(float r, float g, float b, float a)
         {
-            Color color = new Color(r, g, b, a);
-            ViewModel.BarrierLineColor = color;
+            ViewModel.BarrierLineColor = new Color(r, g, b, a);
         }
         /// <summary>
         /// 设置阻断射线Mask
@@ -387,8 +386,7 @@ namespace SRInputInteractiveLib
         }
         public void SetDefaultLineColor(float r, float g, float b, float a)
         {
-            Color color = new Color(r, g, b, a);
-            ViewModel.LineColor = color;
+            ViewModel.LineColor = new Color(r, g, b, a);
         }
         /// <summary>
         /// 设置目标物体Mask

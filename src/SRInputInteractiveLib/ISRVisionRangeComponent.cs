@@ -31,7 +31,7 @@ namespace SRInputInteractiveLib
         /// <summary>
         /// 设置是否具备可视性
         /// </summary>
-        void Enable(bool enble);
+        void Enable(bool enable);
         /// <summary>
         /// 添加区域包围盒
         /// </summary>

@@ -257,9 +257,9 @@ namespace SRInputInteractiveLib
                 }
                 // Bounds shrink to whole cells: size 10 with cell 3 gives 3 cells and a width of
                 // 9, so the area runs from -4.5 to 4.5 around the center.
-                Vector2 VectorTemp = new Vector2(GridNumX * PlaneGridSize.x, GridNumY * PlaneGridSize.y);
-                m_v2MinPoint = center - VectorTemp / 2;
-                m_v2MaxPoint = center + VectorTemp / 2;
+                Vector2 wholeCellsSize = new Vector2(GridNumX * PlaneGridSize.x, GridNumY * PlaneGridSize.y);
+                m_v2MinPoint = center - wholeCellsSize / 2;
+                m_v2MaxPoint = center + wholeCellsSize / 2;
                 m_GridSize = PlaneGridSize;
 
                 if (m_v2OjbSize.x < PlaneGridSize.x)
@@ -520,27 +520,27 @@ namespace SRInputInteractiveLib
         /// </summary>
         private int UpdateRayLayerMask(List<int> layerList)
         {
-            int maskTemp = ~1;
+            int mask = ~1;
 
             if (layerList != null && layerList.Count >= 1)
             {
-                maskTemp = 0;
+                mask = 0;
                 foreach (var layer in layerList)
                 {
-                    if (maskTemp == 0)
+                    if (mask == 0)
                     {
                         // Layers must be 0 to 31; C# takes an int shift count modulo 32, so a
                         // larger number wraps around to a lower bit.
-                        maskTemp = (1 << layer);
+                        mask = (1 << layer);
                     }
                     else
                     {
-                        maskTemp = maskTemp | (1 << layer);
+                        mask = mask | (1 << layer);
                     }
                 }
             }
 
-            return maskTemp;
+            return mask;
         }
 
         /// <summary>

@@ -27,7 +27,7 @@ namespace SRInputInteractiveLib
             // Ignored while interaction is disabled.
             if (eventData == null || !bEnable)
                 return;
-            if (eventFrameCount == eventData.eventFrameCount && (!callbacktime))
+            if (eventFrameCount == eventData.eventFrameCount && (!callBackOnceMore))
                 return;
             this.eventFrameCount = eventData.eventFrameCount;
             // Only hits closer than the set range notify; the default maximum lets every hit
@@ -53,7 +53,7 @@ namespace SRInputInteractiveLib
         {
             if (eventData == null || !bEnable)
                 return;
-            if (eventFrameCount == eventData.eventFrameCount && (!callbacktime))
+            if (eventFrameCount == eventData.eventFrameCount && (!callBackOnceMore))
                 return;
             this.eventFrameCount = eventData.eventFrameCount;
             // Exit is also filtered by the current hit distance, so an exit reported beyond the
@@ -84,10 +84,10 @@ namespace SRInputInteractiveLib
         /// <summary>
         /// 开启或关闭交互
         /// </summary>
-        /// <param name="enble">当为true时表示开启交互,当为false时表示关闭交互</param>
-        public void Enable(bool enble)
+        /// <param name="enable">当为true时表示开启交互,当为false时表示关闭交互</param>
+        public void Enable(bool enable)
         {
-            bEnable = enble;
+            bEnable = enable;
         }
 
         private float distance = float.MaxValue;
@@ -96,10 +96,10 @@ namespace SRInputInteractiveLib
             distance = dis;
         }
 
-        private bool callbacktime = true;
+        private bool callBackOnceMore = true;
         public void SetCallBackOnceMore(bool able)
         {
-            callbacktime = able;
+            callBackOnceMore = able;
         }
 
         public override void Destroy()

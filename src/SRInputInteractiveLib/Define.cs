@@ -127,10 +127,7 @@ namespace SRInputInteractiveLib
     public delegate void OnClickHandle(SRVLCustomEventData data);
 
     public delegate void OnDoubleClickHandle(SRVLCustomEventData data);
-}
 
-namespace SRInputInteractiveLib
-{
     /// <summary>
     /// Normal drags while the pointer drags; ClickMove follows the pointer from one click to the next.
     /// </summary>

@@ -41,7 +41,7 @@ namespace SRInputInteractiveLib
         /// <summary>
         /// Switches the active platform, which CurrentPlatForm then reports.
         /// </summary>
-        void TransformPlatform(string platfrom);
+        void TransformPlatform(string platform);
 
         /// <summary>
         /// Looks up a performance of type T on target.

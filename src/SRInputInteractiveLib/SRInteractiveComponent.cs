@@ -143,9 +143,9 @@ namespace SRInputInteractiveLib
             support = device;
         }
 
-        public void SetAutoReleaseComponent(bool stauts)
+        public void SetAutoReleaseComponent(bool status)
         {
-            autoRelease = stauts;
+            autoRelease = status;
         }
 
         public void SetEventTriggerType(int type)

@@ -21,9 +21,9 @@ namespace SRInputInteractiveLib
 
         public bool GlobalEnableClimb { set; get; }
 
-        public void TransformPlatform(string platfrom)
+        public void TransformPlatform(string platform)
         {
-            CurrentPlatForm = platfrom;
+            CurrentPlatForm = platform;
         }
 
         public void AddManipulateDict(string key, List<string> supportManipulates)

@@ -46,7 +46,7 @@ namespace SRInputPerformanceLib
         /// <summary>
         /// When true, the component is released automatically.
         /// </summary>
-        void SetAutoReleaseComponent(bool stauts);
+        void SetAutoReleaseComponent(bool status);
 
         /// <summary>
         /// type is a raw int; the values it accepts are not set out here.

@@ -3,7 +3,7 @@ namespace SRTransitionsLib
     /// <summary>
     /// Called with the camera action that has just finished.
     /// </summary>
-    public delegate void SeuqcenActionEvent(ICameraAction endCareamAction);
+    public delegate void SeuqcenActionEvent(ICameraAction endCameraAction);
 
     public interface ISequenceAction : ICameraAction
     {

@@ -325,9 +325,11 @@ namespace UnityEngine
         public int pixelWidth = 800;
         public int pixelHeight = 600;
 
+        private float TanHalfFieldOfView => (float)Math.Tan(fieldOfView * Math.PI / 360);
+
         private Vector3 LocalDirection(Vector3 screen)
         {
-            float tan = (float)Math.Tan(fieldOfView * Math.PI / 360);
+            float tan = TanHalfFieldOfView;
             return new Vector3((screen.x / pixelWidth * 2 - 1) * tan * pixelWidth / pixelHeight, (screen.y / pixelHeight * 2 - 1) * tan, 1);
         }
 
@@ -339,7 +341,7 @@ namespace UnityEngine
         public Vector3 WorldToScreenPoint(Vector3 position)
         {
             Vector3 local = Quaternion.Inverse(transform.rotation) * (position - transform.position);
-            float tan = (float)Math.Tan(fieldOfView * Math.PI / 360);
+            float tan = TanHalfFieldOfView;
             return new Vector3((local.x / (local.z * tan * pixelWidth / pixelHeight) + 1) / 2 * pixelWidth, (local.y / (local.z * tan) + 1) / 2 * pixelHeight, local.z);
         }
     }
